@@ -253,8 +253,8 @@ public class GameGUI : MonoBehaviour {
 		else {
 			isCrashed = true;
 				}		
-		// OnGUI runs several times per frame and every frame while this dialog is up, so the save
-		// below repeats each pass; only the ad is guarded.
+		// OnGUI runs several times per frame and every frame while this dialog is up; the coins and
+		// the ad are guarded by isads so they happen once per completion.
 		if (levelCompleted && !isCrashed) {
 			// Time.timeScale 0 also stops Invoke timers, so pending Crashed or levelcomplete calls
 			// wait until play resumes.
@@ -262,13 +262,12 @@ public class GameGUI : MonoBehaviour {
 			AudioListener.pause =true;
 			// Unlocks the next level: with "level" at 3, key "LockedLevel4" is set to 4.
 			PlayerPrefs.SetInt ("LockedLevel" + (PlayerPrefs.GetInt ("level")+1), PlayerPrefs.GetInt ("level")+1);
-			// Adds Controller.woodfall to the stored total on every pass while the dialog shows.
-			PlayerPrefs.SetInt ("TOTALCOINS" ,PlayerPrefs.GetInt ("TOTALCOINS") + Controller.woodfall);
-			PlayerPrefs.Save ();
 			// isads makes the interstitial show only once per scene, shared by the win and crash
-			// dialogs.
+			// dialogs; the logs counted by Controller.woodfall are added to the total with it.
 			if(isads)
 			{
+				PlayerPrefs.SetInt ("TOTALCOINS" ,PlayerPrefs.GetInt ("TOTALCOINS") + Controller.woodfall);
+				PlayerPrefs.Save ();
 				AdsManager.ShowAdmobInterstitial(); //showing Interestial Ad in game completed
 				isads = false;
 			}
